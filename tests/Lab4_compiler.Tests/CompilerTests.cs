@@ -1,0 +1,50 @@
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using _18_compiler;
+using Xunit;
+
+public class CompilerTests {
+    const string Program = "string a,b; a=\"x\"; b=a+\"y\"*2;";
+
+    // Creates the form as Program does, types the program, presses the button, reads both lists.
+    static (string[] one, string[] two) Run(string button, string program) {
+        using (var form = new Compiler()) {
+            form.Show();
+            T Field<T>(string name) => (T)typeof(Compiler).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            Field<TextBox>("textBox1").Text = program;
+            Field<Button>(button).PerformClick();
+            return (Field<ListBox>("listBox1").Items.Cast<object>().Select(o => o.ToString()).ToArray(),
+                    Field<ListBox>("listBox2").Items.Cast<object>().Select(o => o.ToString()).ToArray());
+        }
+    }
+
+    [Fact]
+    public void LexicalOnlyListsTokensAndTables() {
+        var (one, two) = Run("button1", Program);
+        Assert.Equal("【词】(关键字string, string)", one.First());
+        Assert.Equal("【词】(#, #)", one.Last());
+        Assert.Contains("【词】(重复运算符, *)", one);
+        Assert.Equal(new[] {
+            "identifier table: a, {type} , {value}; b, {type} , {value}; ",
+            "const table: \"x\" ;\"y\" ;2 ;" }, two.Skip(two.Length - 2));
+    }
+
+    [Fact]
+    public void LexicalSyntaxParsesTheProgram() {
+        Assert.Equal("语法分析结束", Run("button2", Program).one.Last());
+    }
+
+    [Fact]
+    public void SentimentTranslatesIntoQuadruples() {
+        Assert.Equal(new[] {
+            "(0) ( = , x , null , a )", "(1) ( * , y , 2 , T1 )",
+            "(2) ( + , a , T1 , T2 )", "(3) ( = , T2 , null , b )" }, Run("button3", Program).two);
+    }
+
+    [Fact]
+    public void EmptyInputSaysNoInput() {
+        foreach (var button in new[] { "button1", "button2", "button3" })
+            Assert.Equal(new[] { "no input" }, Run(button, "").one);
+    }
+}
