@@ -29,7 +29,7 @@ namespace _18_compiler {
                     listBox2.Items.Add(currentState + ": " + attr + "-" + ch + "->");
                 }
                 
-                if (ch == ' ') {input_pointer++;}
+                if (currentState == 0 && char.IsWhiteSpace(ch)) {input_pointer++;}
                 else {
                     if (currentState == 0) { // S state
                         if (ch >= 'a' && ch <= 'z') {
@@ -1064,7 +1064,7 @@ namespace _18_compiler {
                 return false;
             }
 
-            if (!identable.existIdentifier(identifierValue)) {
+            if (identable.getTypeByName(identifierValue) == "") {
                 output("语义错误：标识符" + identifierValue + "未定义");
                 return false;
             }
@@ -1244,7 +1244,7 @@ namespace _18_compiler {
                     return null;
                 }
 
-                if (!identable.existIdentifier(identifierValue)) {
+                if (identable.getTypeByName(identifierValue) == "") {
                     output("语义错误：标识符" + identifierValue + "未定义");
                     return null;
                 }

@@ -47,4 +47,22 @@ public class CompilerTests {
         foreach (var button in new[] { "button1", "button2", "button3" })
             Assert.Equal(new[] { "no input" }, Run(button, "").one);
     }
+
+    [Fact]
+    public void BlanksEndTokensAndLineBreaksAreSkipped() {
+        Assert.Equal(new[] {
+            "(0) ( = , x , null , a )", "(1) ( = , y , null , c )", "(2) ( == , a , x , T1 )",
+            "(3) ( jnz , T1 , null , 5 )", "(4) ( j , null , null , 7 )", "(5) ( = , a , null , b )",
+            "(6) ( j , null , null , 8 )", "(7) ( = , c , null , b )" },
+            Run("button3", "string a,b,c; a=\"x\"; c=\"y\";\r\nif (a==\"x\") b=a else b=c;").two);
+    }
+
+    [Fact]
+    public void UndeclaredIdentifierIsUndefined() {
+        foreach (var (program, name) in new[] { ("string a; b=\"x\";", "b"), ("string a; a=c;", "c") }) {
+            var (one, two) = Run("button3", program);
+            Assert.Contains("语义错误：标识符" + name + "未定义", two);
+            Assert.Contains("语法分析出错，强制结束", one);
+        }
+    }
 }
