@@ -65,4 +65,56 @@ public class CompilerTests {
             Assert.Contains("语法分析出错，强制结束", one);
         }
     }
+
+    [Fact]
+    public void LexerTellsKeywordsIdentifiersOperatorsAndErrors() {
+        var tokens = new[] { "关键字string, string", "关键字start, start", "关键字if, if", "关键字else, else", "关键字end, end",
+            "关键字do, do", "关键字while, while", "标识符, st1", "分隔符逗号, ,", "标识符, whx", "逻辑运算符, <", "逻辑运算符, <=",
+            "逻辑运算符, <>", "逻辑运算符, >", "逻辑运算符, >=", "逻辑运算符, ==", "赋值号, =", "数字, 7",
+            "error, 无法识别的字符", "标识符, a", "error, 不完整的字符串", "#, #" };
+        Assert.Equal(tokens.Select(t => "【词】(" + t + ")"),
+            Run("button1", "string start if else end do while st1,whx < <= <> > >= == = 7 @ a \"ab").one);
+    }
+
+    [Fact]
+    public void SyntaxErrorsStopTheParseAndSayWhere() {
+        foreach (var (program, says) in new[] { ("string a; a=\"x\"", "匹配失败"), ("string a a=\"x\";", "选择产生式") }) {
+            var (one, two) = Run("button2", program);
+            Assert.Equal("语法分析出错，强制结束", one.Last());
+            Assert.Contains(two, line => line.EndsWith(says));
+        }
+    }
+
+    [Fact]
+    public void IfElseWithStartEndBackPatchesItsJumps() {
+        Assert.Equal(new[] {
+            "(0) ( = , x , null , a )", "(1) ( == , a , x , T1 )", "(2) ( jnz , T1 , null , 4 )", "(3) ( j , null , null , 7 )",
+            "(4) ( = , y , null , a )", "(5) ( = , z , null , a )", "(6) ( j , null , null , 8 )", "(7) ( = , w , null , a )" },
+            Run("button3", "string a; a=\"x\"; if (a==\"x\") start a=\"y\"; a=\"z\"; end else a=\"w\";").two);
+    }
+
+    [Fact]
+    public void DoWhileJumpsBackToTheLoopBody() {
+        Assert.Equal(new[] {
+            "(0) ( = , x , null , a )", "(1) ( + , a , q , T1 )", "(2) ( = , T1 , null , a )",
+            "(3) ( != , a , qqqq , T2 )", "(4) ( jnz , T2 , null , 1 )" },
+            Run("button3", "string a; a=\"x\"; do a=a+\"q\" while (a<>\"qqqq\");").two);
+    }
+
+    [Fact]
+    public void TranslationComputesTheValues() {
+        Assert.Contains("identifier table: a, string, ababab; b, string, abababc; ",
+            Run("button3", "string a,b; a=\"ab\"*3; b=a+\"c\";").one);
+    }
+
+    [Fact]
+    public void SemanticErrorsStopTheTranslation() {
+        foreach (var (program, says) in new[] { ("string a, a;", "程序错误：更新标识符a类型失败"),
+                                                ("string a, b; a=\"x\"; a=b;", "语义错误：标识符b缺少初始值") }) {
+            var (one, two) = Run("button3", program);
+            Assert.Contains(says, two);
+            Assert.Contains("语法分析出错，强制结束", one);
+            Assert.DoesNotContain(two, line => line.StartsWith("(1)"));
+        }
+    }
 }
