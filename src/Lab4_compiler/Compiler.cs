@@ -12,6 +12,9 @@ namespace _18_compiler {
         private void output(String str) {
             listBox2.Items.Add(str);
         }
+        private bool isIdentifierChar(char ch) {
+            return (ch >= 'a' && ch <= 'z') || (ch >= '0' && ch <= '9');
+        }
         String input_program = "";
         int input_pointer = 0;
         //big state machine
@@ -77,6 +80,8 @@ namespace _18_compiler {
                             }else if (ch >= '0' && ch <= '9') {
                                 attr = attr + ch;
                                 input_pointer++;
+                                if (input_program[input_pointer] >= '0' && input_program[input_pointer] <= '9')
+                                    continue; // the number goes on
                                 constable.add(attr);
                                 return new twoTuple("数字", attr);
                             }else if (ch == ';') {
@@ -179,7 +184,7 @@ namespace _18_compiler {
                             currentState = 1;
                         }
                     } else if (currentState == 105) {
-                        if (ch == 'g') {
+                        if (ch == 'g' && !isIdentifierChar(input_program[input_pointer + 1])) {
                             attr = attr + ch;
                             input_pointer++;
                             return new twoTuple("关键字string", attr);
@@ -201,7 +206,7 @@ namespace _18_compiler {
                             currentState = 1;
                         }
                     } else if (currentState == 154) {
-                        if (ch == 't') {
+                        if (ch == 't' && !isIdentifierChar(input_program[input_pointer + 1])) {
                             attr = attr + ch;
                             input_pointer++;
                             return new twoTuple("关键字start", attr);
@@ -212,7 +217,7 @@ namespace _18_compiler {
                             currentState = 1;
                         }
                     } else if (currentState == 111) {
-                        if (ch == 'f') {
+                        if (ch == 'f' && !isIdentifierChar(input_program[input_pointer + 1])) {
                             attr = attr + ch;
                             input_pointer++;
                             return new twoTuple("关键字if", attr);
@@ -249,7 +254,7 @@ namespace _18_compiler {
                             currentState = 1;
                         }
                     } else if (currentState == 123) {
-                        if (ch == 'e') {
+                        if (ch == 'e' && !isIdentifierChar(input_program[input_pointer + 1])) {
                             attr = attr + ch;
                             input_pointer++;
                             return new twoTuple("关键字else", attr);
@@ -260,7 +265,7 @@ namespace _18_compiler {
                             currentState = 1;
                         }
                     } else if (currentState == 162) {
-                        if (ch == 'd') {
+                        if (ch == 'd' && !isIdentifierChar(input_program[input_pointer + 1])) {
                             attr = attr + ch;
                             input_pointer++;
                             return new twoTuple("关键字end", attr);
@@ -271,7 +276,7 @@ namespace _18_compiler {
                             currentState = 1;
                         }
                     } else if (currentState == 131) {
-                        if (ch == 'o') {
+                        if (ch == 'o' && !isIdentifierChar(input_program[input_pointer + 1])) {
                             attr = attr + ch;
                             input_pointer++;
                             return new twoTuple("关键字do", attr);
@@ -315,7 +320,7 @@ namespace _18_compiler {
                             currentState = 1;
                         }
                     } else if (currentState == 144) {
-                        if (ch == 'e') {
+                        if (ch == 'e' && !isIdentifierChar(input_program[input_pointer + 1])) {
                             attr = attr + ch;
                             input_pointer++;
                             return new twoTuple("关键字while", attr);
@@ -353,7 +358,7 @@ namespace _18_compiler {
                 }
             }
             //last one
-            if (currentState == 1 || currentState == 101 || currentState == 111 || currentState == 121 || currentState == 131 || currentState == 141) {
+            if (currentState == 1 || (currentState > 100 && currentState < 200)) {
                 currentState = 999;
                 identable.addidentifier(attr);
                 return new twoTuple("标识符", attr);

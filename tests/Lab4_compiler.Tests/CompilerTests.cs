@@ -70,10 +70,11 @@ public class CompilerTests {
     public void LexerTellsKeywordsIdentifiersOperatorsAndErrors() {
         var tokens = new[] { "关键字string, string", "关键字start, start", "关键字if, if", "关键字else, else", "关键字end, end",
             "关键字do, do", "关键字while, while", "标识符, st1", "分隔符逗号, ,", "标识符, whx", "逻辑运算符, <", "逻辑运算符, <=",
-            "逻辑运算符, <>", "逻辑运算符, >", "逻辑运算符, >=", "逻辑运算符, ==", "赋值号, =", "数字, 7",
+            "逻辑运算符, <>", "逻辑运算符, >", "逻辑运算符, >=", "逻辑运算符, ==", "赋值号, =", "数字, 7", "数字, 12", "标识符, dog", "标识符, iffy", "标识符, strings",
             "error, 无法识别的字符", "标识符, a", "error, 不完整的字符串", "#, #" };
         Assert.Equal(tokens.Select(t => "【词】(" + t + ")"),
-            Run("button1", "string start if else end do while st1,whx < <= <> > >= == = 7 @ a \"ab").one);
+            Run("button1", "string start if else end do while st1,whx < <= <> > >= == = 7 12 dog iffy strings @ a \"ab").one);
+        Assert.Equal(new[] { "【词】(标识符, a)", "【词】(标识符, st)", "【词】(#, #)" }, Run("button1", "a st").one);
     }
 
     [Fact]
@@ -103,8 +104,8 @@ public class CompilerTests {
 
     [Fact]
     public void TranslationComputesTheValues() {
-        Assert.Contains("identifier table: a, string, ababab; b, string, abababc; ",
-            Run("button3", "string a,b; a=\"ab\"*3; b=a+\"c\";").one);
+        Assert.Contains("identifier table: a, string, ababab; b, string, abababc; c, string, xxxxxxxxxxxx; ",
+            Run("button3", "string a,b,c; a=\"ab\"*3; b=a+\"c\"; c=\"x\"*12;").one);
     }
 
     [Fact]
