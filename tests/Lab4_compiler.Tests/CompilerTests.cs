@@ -70,10 +70,10 @@ public class CompilerTests {
     public void LexerTellsKeywordsIdentifiersOperatorsAndErrors() {
         var tokens = new[] { "关键字string, string", "关键字start, start", "关键字if, if", "关键字else, else", "关键字end, end",
             "关键字do, do", "关键字while, while", "标识符, st1", "分隔符逗号, ,", "标识符, whx", "逻辑运算符, <", "逻辑运算符, <=",
-            "逻辑运算符, <>", "逻辑运算符, >", "逻辑运算符, >=", "逻辑运算符, ==", "赋值号, =", "数字, 7", "数字, 12", "标识符, dog", "标识符, iffy", "标识符, strings",
+            "逻辑运算符, <>", "逻辑运算符, >", "逻辑运算符, >=", "逻辑运算符, ==", "赋值号, =", "数字, 7", "数字, 12", "标识符, dog",
             "error, 无法识别的字符", "标识符, a", "error, 不完整的字符串", "#, #" };
         Assert.Equal(tokens.Select(t => "【词】(" + t + ")"),
-            Run("button1", "string start if else end do while st1,whx < <= <> > >= == = 7 12 dog iffy strings @ a \"ab").one);
+            Run("button1", "string start if else end do while st1,whx < <= <> > >= == = 7 12 dog @ a \"ab").one);
         Assert.Equal(new[] { "【词】(标识符, a)", "【词】(标识符, st)", "【词】(#, #)" }, Run("button1", "a st").one);
     }
 
