@@ -18,7 +18,7 @@ namespace _18_compiler {
         String input_program = "";
         int input_pointer = 0;
         //big state machine
-        private twoTuple nextInput2020(bool debug = false) {
+        private twoTuple nextInput(bool debug = false) {
             string attr = "";
             int currentState = 0;
             if (debug)
@@ -387,7 +387,7 @@ namespace _18_compiler {
         private bool match(String type, int depth = 0) {
             if (presentInput.type == type) {
                 print("【语】文法：" + type + "，读头：" + presentInput.type + "，匹配成功", depth);
-                presentInput = nextInput2020();
+                presentInput = nextInput();
                 print("【词】下一个单词：(" + presentInput.type + ", " + presentInput.value + ")", depth);
                 if (presentInput.type == "#") {
                     print("词法分析结束");
@@ -1592,11 +1592,11 @@ namespace _18_compiler {
                 input_program = textBox1.Text + "#";
                 input_pointer = 0;
                 // read first word
-                presentInput = nextInput2020(true);
+                presentInput = nextInput(true);
                 print("【词】(" + presentInput.type + ", " + presentInput.value + ")");
                 while (true) {
                     //print next
-                    twoTuple str = nextInput2020(true);
+                    twoTuple str = nextInput(true);
                     print("【词】(" + str.type + ", " + str.value + ")", 0);
                     if (str.value == "error" || str.value == "#") {
                         break;
@@ -1623,7 +1623,7 @@ namespace _18_compiler {
                 input_program = textBox1.Text + "#";
                 input_pointer = 0;
                 // read first word
-                presentInput = nextInput2020();
+                presentInput = nextInput();
                 print("【词】识别第一个单词(" + presentInput.type + ", " + presentInput.value + ")", 0);
                 if (parseProgram(0)) {
                     print("语法分析结束", 0);
@@ -1654,7 +1654,7 @@ namespace _18_compiler {
                 input_program = textBox1.Text + "#";
                 input_pointer = 0;
                 // read first word
-                presentInput = nextInput2020();
+                presentInput = nextInput();
                 print("【词】识别第一个单词(" + presentInput.type + ", " + presentInput.value + ")", 0);
                 if (translateProgram(0)) {
                     print("语法分析结束", 0);
