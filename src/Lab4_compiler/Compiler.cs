@@ -1822,18 +1822,18 @@ namespace _18_compiler {
             }
         }
         private class fourTuple {
-            public String operand { get; set; }
-            public String operator1 { get; set; }
-            public String operator2 { get; set; }
+            public String operation { get; set; }
+            public String operand1 { get; set; }
+            public String operand2 { get; set; }
             public String result { get; set; }
-            public fourTuple(String operand, String operator1, String operator2, String result) {
-                this.operand = operand;
-                this.operator1 = operator1;
-                this.operator2 = operator2;
+            public fourTuple(String operation, String operand1, String operand2, String result) {
+                this.operation = operation;
+                this.operand1 = operand1;
+                this.operand2 = operand2;
                 this.result = result;
             }
             public override String ToString() {
-                return "( " + operand + " , " + operator1 + " , " + operator2 + " , " + result + " )";
+                return "( " + operation + " , " + operand1 + " , " + operand2 + " , " + result + " )";
             }
         }
         private class fourTupleTable {
@@ -1846,8 +1846,8 @@ namespace _18_compiler {
             public fourTupleTable() {
                 table = new List<fourTuple>();
             }
-            public bool add(String operand, String operator1, String operator2, String result) {
-                table.Add(new fourTuple(operand, operator1, operator2, result));
+            public bool add(String operation, String operand1, String operand2, String result) {
+                table.Add(new fourTuple(operation, operand1, operand2, result));
                 return true;
             }
             public bool updateResultbyIndex(int index, String result) {
