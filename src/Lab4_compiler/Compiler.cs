@@ -1560,19 +1560,19 @@ namespace _18_compiler {
         private void listBox1_SetColor(object sender, DrawItemEventArgs e) {
             try {
                 e.DrawBackground();
-                System.Drawing.Brush mybsh = System.Drawing.Brushes.White;
+                System.Drawing.Brush brush;
                 string str = ((ListBox)sender).Items[e.Index].ToString();
                 if (str.Contains("error")) {
-                    mybsh = System.Drawing.Brushes.Red;
+                    brush = System.Drawing.Brushes.Red;
 
                 } else if (str.Contains("done")) {
-                    mybsh = System.Drawing.Brushes.LimeGreen;
+                    brush = System.Drawing.Brushes.LimeGreen;
                 } else if (str.Contains("DEBUG")) {
-                    mybsh = System.Drawing.Brushes.Turquoise;
+                    brush = System.Drawing.Brushes.Turquoise;
                 } else {
-                    mybsh = System.Drawing.Brushes.Black;
+                    brush = System.Drawing.Brushes.Black;
                 }
-                e.Graphics.DrawString(((ListBox)sender).Items[e.Index].ToString(), e.Font, mybsh, e.Bounds, System.Drawing.StringFormat.GenericDefault);
+                e.Graphics.DrawString(str, e.Font, brush, e.Bounds, System.Drawing.StringFormat.GenericDefault);
                 e.DrawFocusRectangle();//焦点框
             } catch { }
         }
