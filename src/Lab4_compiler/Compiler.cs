@@ -891,14 +891,14 @@ namespace _18_compiler {
             print("【语】<标识符列表>  → <标识符><标识符列表prime>", depth);
 
             print("【DEBUG】开始处理<标识符列表>  →【<标识符>】<标识符列表prime>", depth + 1);
-            String identifierValue = presentInput.value;
+            String identifierName = presentInput.value;
             if (!match("标识符", depth + 1)) {
                 output("语法错误：缺少标识符");
                 return false;
             }
-            print("【翻】填写标识符" + identifierValue + "类型为" + type, depth + 1);
-            if (!identable.inputTypeByName(identifierValue, type)) {
-                output("程序错误：更新标识符" + identifierValue + "类型失败");
+            print("【翻】填写标识符" + identifierName + "类型为" + type, depth + 1);
+            if (!identable.inputTypeByName(identifierName, type)) {
+                output("程序错误：更新标识符" + identifierName + "类型失败");
                 return false;
             }
 
@@ -923,14 +923,14 @@ namespace _18_compiler {
                 }
 
                 print("【DEBUG】开始处理<标识符列表prime>  → ，【<标识符>】<标识符列表prime>", depth + 1);
-                String identifierValue = presentInput.value;
+                String identifierName = presentInput.value;
                 if (!match("标识符", depth + 1)) {
                     output("语法错误：缺少标识符");
                     return false;
                 }
-                print("【翻】填写标识符" + identifierValue + "类型为" + type, depth + 1);
-                if (!identable.inputTypeByName(identifierValue, type)) {
-                    output("程序错误：更新标识符" + identifierValue + "类型失败");
+                print("【翻】填写标识符" + identifierName + "类型为" + type, depth + 1);
+                if (!identable.inputTypeByName(identifierName, type)) {
+                    output("程序错误：更新标识符" + identifierName + "类型失败");
                     return false;
                 }
                 print("【DEBUG】开始处理<标识符列表prime>  → ，<标识符>【<标识符列表prime>】", depth + 1);
@@ -1063,18 +1063,18 @@ namespace _18_compiler {
             print("【语】<赋值语句> → <标识符>=<表达式>", depth);
 
             print("【DEBUG】开始处理<赋值语句> → 【<标识符>】=<表达式>", depth + 1);
-            String identifierValue = presentInput.value;
+            String identifierName = presentInput.value;
             if (!match("标识符", depth + 1)) {
                 output("语法错误：缺少标识符");
                 return false;
             }
 
-            if (identable.getTypeByName(identifierValue) == "") {
-                output("语义错误：标识符" + identifierValue + "未定义");
+            if (identable.getTypeByName(identifierName) == "") {
+                output("语义错误：标识符" + identifierName + "未定义");
                 return false;
             }
 
-            print("【翻】获取赋值语句标识符" + identifierValue, depth + 1);
+            print("【翻】获取赋值语句标识符" + identifierName, depth + 1);
 
             print("【DEBUG】开始处理<赋值语句> → <标识符>【=】<表达式>", depth + 1);
             if (!match("赋值号", depth + 1)) {
@@ -1089,11 +1089,11 @@ namespace _18_compiler {
                 return false;
             }
                 
-            print("【翻】更新标识符" + identifierValue + "值为" + E.value, depth + 1);
-            identable.updateValueByName(identifierValue, E.value);
+            print("【翻】更新标识符" + identifierName + "值为" + E.value, depth + 1);
+            identable.updateValueByName(identifierName, E.value);
 
             print("【翻】输出赋值语句四元式", depth + 1);
-            middlecodetable.add("=", E.name, "null", identifierValue);
+            middlecodetable.add("=", E.name, "null", identifierName);
 
             print("【done】<赋值语句> → <标识符>=<表达式>, 处理成功", depth + 1);
             return true;
@@ -1243,25 +1243,25 @@ namespace _18_compiler {
             if (presentInput.type == "标识符") {
                 print("【语】选择 <因子> → <标识符>", depth);
 
-                String identifierValue = presentInput.value;
+                String identifierName = presentInput.value;
                 if (!match("标识符", depth + 1)) {
                     output("语法错误：缺少标识符");
                     return null;
                 }
 
-                if (identable.getTypeByName(identifierValue) == "") {
-                    output("语义错误：标识符" + identifierValue + "未定义");
+                if (identable.getTypeByName(identifierName) == "") {
+                    output("语义错误：标识符" + identifierName + "未定义");
                     return null;
                 }
 
-                if (identable.getValueByName(identifierValue) == "") {
-                    output("语义错误：标识符" + identifierValue + "缺少初始值");
+                if (identable.getValueByName(identifierName) == "") {
+                    output("语义错误：标识符" + identifierName + "缺少初始值");
                     return null;
                 }
                 print("【翻】获取表达式中标识符值", depth + 1);
-                E0 = new identifier(identifierValue);
-                E0.type = identable.getTypeByName(identifierValue);
-                E0.value = identable.getValueByName(identifierValue);
+                E0 = new identifier(identifierName);
+                E0.type = identable.getTypeByName(identifierName);
+                E0.value = identable.getValueByName(identifierName);
 
                 print("【done】  <因子> → <标识符>, 处理成功", depth + 1);
                 return E0;
